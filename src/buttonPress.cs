@@ -136,11 +136,14 @@ public class buttonPress : MonoBehaviour
             keyJoyD = true;
             keyJoyL = true;
             keyJoyR = true;
-        } else if (dpadUp < 0.2 && dpadDown < 0.2 && dpadLeft < 0.2 && dpadRight < 0.2) {
+        }
+        if (dpadUp < 0.2 && dpadDown < 0.2 && dpadLeft < 0.2 && dpadRight < 0.2) {
             keyJoyD = false;
-        } else if (rightStickUp < 0.2 && rightStickDown < 0.2 && rightStickLeft < 0.2 && rightStickRight < 0.2) {
+        }
+        if (rightStickUp < 0.2 && rightStickDown < 0.2 && rightStickLeft < 0.2 && rightStickRight < 0.2) {
             keyJoyR = false;
-        } else if (leftStickUp < 0.2 && leftStickDown < 0.2 && leftStickLeft < 0.2 && leftStickRight < 0.2) {
+        }
+        if (leftStickUp < 0.2 && leftStickDown < 0.2 && leftStickLeft < 0.2 && leftStickRight < 0.2) {
             keyJoyL = false;
         }
 

@@ -61,10 +61,6 @@ public class buttonPress : MonoBehaviour
         bool keyPPressed = false;
         bool keyNPressed = false;
         bool keyMPressed = false;
-        bool keyUpPressed = false;
-        bool keyDownPressed = false;
-        bool keyLeftPressed = false;
-        bool keyRightPressed = false;
 
         //Controller
         if (Gamepad.current != null){
